@@ -139,7 +139,6 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	// The host sets this state for each frame: buttons by index, 0 the left.
 	public static class Input
 	{
 		public static Vector3 mousePosition;
