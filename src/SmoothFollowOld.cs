@@ -105,7 +105,7 @@ public class SmoothFollowOld : MonoBehaviour
 			
 			if(Input.GetMouseButtonUp(0)){
 				rotationDamping = 2;
-				height = 2;
+				heightDamping = 2;
 			}
 					
 			}
@@ -151,7 +151,7 @@ public class SmoothFollowOld : MonoBehaviour
 						
 						if(t.phase == TouchPhase.Ended){
 							rotationDamping = 2;
-							height = 2;
+							heightDamping = 2;
 						}
 					}
 				}

@@ -86,7 +86,7 @@ public class ScriptTests
 		Assert.Equal(new double[] { 3, 4.5 }, new[] { camera.eulerAngles.y, camera.position.y }.Select(v => Math.Round(v, 2)));
 		Assert.Equal(-1, Drag(follow, 400, 201, 400, 330).position.y, 2);
 		Frame(follow, TouchPhase.Ended, 400, 240);
-		Assert.Equal(new float[] { 2, 2 }, new[] { follow.rotationDamping, follow.height });
+		Assert.Equal(new float[] { 2, 2 }, new[] { follow.rotationDamping, follow.heightDamping });
 	}
 
 	[Fact]
@@ -112,5 +112,7 @@ public class ScriptTests
 		Transform camera = Drag(follow, 400, 330, 410, 201);
 		Assert.Equal(new double[] { 5, 4.5 }, new[] { camera.eulerAngles.y, camera.position.y }.Select(v => Math.Round(v, 2)));
 		Assert.Equal(0, Drag(follow, 400, 330, 400, 201).position.y, 2);
+		Frame(follow, TouchPhase.Ended, 400, 240);
+		Assert.Equal(2, follow.heightDamping);
 	}
 }
