@@ -195,9 +195,9 @@ public class SmoothFollowOld : MonoBehaviour
 	
 	public virtual  float  getX ( float  valX  ){
     		// Maps an 800-wide reference x to pixels: 400 on a 1600-wide screen gives 800.
-    		float posX1 = (valX / 800) * 100;
+    		float posX = (valX / 800) * 100;
         	
-        	return (posX1 / 100) * Screen.width;
+        	return (posX / 100) * Screen.width;
     }
     
     public virtual  float  getY ( float  valY  ){
